@@ -1,0 +1,44 @@
+using FarseerPhysics.Dynamics;
+
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+
+namespace CarsLibrary.Levels.Objects
+{
+    /// <summary>
+    /// Palm
+    /// </summary>
+    class Palm : Sign
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="w">World</param>
+        /// <param name="scale">Scale</param>
+        /// <param name="content">Content</param>
+        /// <param name="position">Position</param>
+        public Palm(World w, float scale, ContentManager content, Vector2 position)
+            : base(w, scale, content, position)
+        {
+        }
+
+        /// <summary>
+        /// Get XML tag name
+        /// </summary>
+        /// <returns></returns>
+        public override string TagName()
+        {
+            // This tag must match the "palm" case in ReadFromXml for the palm to load back.
+            return "palm";
+        }
+
+        /// <summary>
+        /// Get sprite name
+        /// </summary>
+        /// <returns></returns>
+        public override string GetSpriteName()
+        {
+            return "Samples/palm";
+        }
+    }
+}
