@@ -4,7 +4,6 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Microsoft.Xna.Framework;
-using Android.Widget;
 using CarsLibrary;
 using Microsoft.Xna.Framework.Graphics;
 using Com.Selterex;
@@ -126,10 +125,10 @@ namespace CarsApp
 			finally
 			{
 				// Runs even if the ad call throws, so the rotation still advances and the next
-				// attempt uses the next slot. The counter wraps to 0 on reaching 2 and is
-				// persisted so the rotation survives restarts.
+				// attempt uses the next slot. The counter wraps to 0 past the last slot, 2, and
+				// is persisted so the rotation survives restarts.
 				adCounter++;
-				if(adCounter>=2)adCounter = 0;
+				if(adCounter>2)adCounter = 0;
 				Android.Content.ISharedPreferences sharedPreferences = GetSharedPreferences("chaseAds", Android.Content.FileCreationMode.Private);
 				if(sharedPreferences!=null)
 				{

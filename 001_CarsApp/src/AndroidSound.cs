@@ -221,7 +221,7 @@ namespace CarsApp
 
 		public void PlayHorn(int timeout,HornType ht)
 		{
-			if(ht==HornType.Car)
+			if(ht==HornType.Horn1)
 			{
 				// The timeout is in seconds. Car and truck horns keep separate timestamps, so one
 				// never holds back the other.
@@ -232,7 +232,7 @@ namespace CarsApp
 				}
 			}
 			else
-				if(ht==HornType.Truck)
+				if(ht==HornType.Horn2)
 			{
 				PlayHorn2(timeout);
 			}

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using CarsLibrary.DrawingSystem;
 using FarseerPhysics.Dynamics;
-using CarsLibrary.LevelData;
 
 namespace CarsLibrary.Cars
 {

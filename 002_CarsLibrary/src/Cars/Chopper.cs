@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using FarseerPhysics.Collision.Shapes;
-using FarseerPhysics.Controllers;
 using FarseerPhysics.Common;
 
 using CarsLibrary.ScreenSystem;

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Content;
 using FarseerPhysics.Dynamics;
 using CarsLibrary.ScreenSystem;
 using CarsLibrary.Levels;
-using CarsLibrary.LevelData;
 using FarseerPhysics.Dynamics.Joints;
 
 namespace CarsLibrary.Cars

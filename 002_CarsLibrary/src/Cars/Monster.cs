@@ -4,7 +4,6 @@ using FarseerPhysics.Dynamics;
 using CarsLibrary.ScreenSystem;
 using System;
 using FarseerPhysics.Factories;
-using CarsLibrary.LevelData;
 using CarsLibrary.DrawingSystem;
 using FarseerPhysics.Collision.Shapes;
 using FarseerPhysics.Dynamics.Joints;

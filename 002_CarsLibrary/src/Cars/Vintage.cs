@@ -8,7 +8,6 @@ using FarseerPhysics;
 using FarseerPhysics.Dynamics;
 using FarseerPhysics.Factories;
 using FarseerPhysics.Collision.Shapes;
-using FarseerPhysics.Controllers;
 using FarseerPhysics.Common;
 
 using CarsLibrary.ScreenSystem;

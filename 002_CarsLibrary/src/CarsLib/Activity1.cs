@@ -6,8 +6,6 @@ using Android.OS;
 using Android.Views;
 using Microsoft.Xna.Framework;
 using CarsLibrary.Levels;
-using Microsoft.Xna.Framework.Storage;
-using Android.Preferences;
 
 namespace CarsLib
 {

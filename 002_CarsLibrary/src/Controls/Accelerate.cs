@@ -2,10 +2,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using FarseerPhysics.Dynamics;
 using Microsoft.Xna.Framework.Input.Touch;
-using CarsLibrary.MapSystem;
 using CarsLibrary.ScreenSystem;
 using CarsLibrary.Cars;
-using CarsLibrary.LevelData;
 using CarsLibrary.Levels;
 
 namespace CarsLibrary.Controls

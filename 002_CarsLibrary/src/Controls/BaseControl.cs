@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using CarsLibrary.MapSystem;
 using CarsLibrary.ScreenSystem;
 using System;
 using Microsoft.Xna.Framework.Content;

@@ -1,5 +1,4 @@
 using FarseerPhysics;
-using FarseerPhysics.SpriteBatchExtension;
 using FarseerPhysics.Factories;
 using FarseerPhysics.Collision.Shapes;
 using FarseerPhysics.Dynamics;
@@ -29,6 +28,9 @@ namespace CarsLibrary.ScreenSystem
             // device's native resolution.
             g.Graphics.PreferredBackBufferWidth = g.Window.ClientBounds.Width;
             g.Graphics.PreferredBackBufferHeight = g.Window.ClientBounds.Height;
+            // Multisampling asks for 4 samples, which every GL driver offers, not the 32 that
+            // MonoGame asks for by default and that no device here can create.
+            g.Graphics.PreparingDeviceSettings += (s, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
 
             // 16 display units per simulation unit, so a body at sim x = 2 is drawn at x = 32.
             ConvertUnits.SetDisplayUnitToSimUnitRatio(16f);

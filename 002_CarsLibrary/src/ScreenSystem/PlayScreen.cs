@@ -11,7 +11,6 @@ using FarseerPhysics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using VelcroCars.State;
 
 namespace CarsLibrary.ScreenSystem
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CarsLibrary.Cars;
-using Microsoft.Xna.Framework.Storage;
 
 namespace CarsLibrary.State
 {

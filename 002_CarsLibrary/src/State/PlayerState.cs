@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CarsLibrary.Cars;
-using Microsoft.Xna.Framework.Storage;
 
 namespace CarsLibrary.State
 {

@@ -3,7 +3,6 @@ using FarseerPhysics.Dynamics;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using CarsLibrary.Editor;
 using CarsLibrary.ScreenSystem;
 
 namespace CarsLibrary.Levels.Objects
