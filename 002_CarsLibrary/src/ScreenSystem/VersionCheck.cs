@@ -4,15 +4,16 @@ namespace CarsLibrary.ScreenSystem
 {
 	/// <summary>
 	/// Licence check through the store's trial query: without the full version the game is the
-	/// free trial. The trial dialog goes on the given screen's manager.
+	/// free trial. The trial dialog goes on the running game's screen manager.
 	/// </summary>
 	class VersionCheck : IVersionCheck
 	{
-		private readonly GameScreen _screen;
-
+		/// <summary>
+		/// The screen is not kept: PlayScreen keeps one check (a static) for all its instances, so
+		/// after a pause and resume the screen that made it belongs to a game that has ended.
+		/// </summary>
 		public VersionCheck(GameScreen screen)
 		{
-			_screen = screen;
 		}
 
 		public bool IsTrial()
@@ -27,7 +28,7 @@ namespace CarsLibrary.ScreenSystem
 
 		public void ShowTrialDialog()
 		{
-			_screen.ScreenManager.AddScreen(new MessageBoxScreen("This level needs the full version of the game.\nThe trial plays level 1 only."));
+			FarseerPhysicsGame.GetInstance().ScreenManager.AddScreen(new MessageBoxScreen("This level needs the full version of the game.\nThe trial plays level 1 only."));
 		}
 	}
 }
