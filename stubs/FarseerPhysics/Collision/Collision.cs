@@ -175,7 +175,7 @@ namespace FarseerPhysics.Collision
                 float sep = Vector2.Dot(n, p - v1);
                 if (sep <= Margin)
                 {
-                    points[count] = new ManifoldPoint { Point = p - 0.5f * sep * n, Separation = sep, Id = id | count };
+                    points[count] = new ManifoldPoint { Point = p - 0.5f * sep * n, Separation = sep, Id = id | i };
                     count++;
                 }
             }

@@ -29,6 +29,7 @@ namespace FarseerPhysics.Dynamics
         internal float AngVel;
         internal float MassValue = 1f, InertiaValue = 1f;
         internal float InvMass, InvI;      // zero unless dynamic
+        internal float RestTime;           // how long the body has hardly moved
 
         public Body(World world)
         {

@@ -10,8 +10,8 @@ namespace FarseerPhysics.Dynamics
 {
     /// <summary>
     /// The simulation. Step integrates gravity, finds contacts (sort and sweep on X, then exact
-    /// tests), raises collision callbacks, solves joints and contacts with sequential impulses and
-    /// moves the bodies.
+    /// tests), raises collision callbacks, solves joints and contacts with sequential impulses
+    /// (revolute joints all at once) and moves the bodies.
     /// </summary>
     public class World
     {
@@ -21,6 +21,9 @@ namespace FarseerPhysics.Dynamics
         private const int PositionIterations = 3;
         private const float MaxTranslation = 2f;
         private const float MaxRotation = MathHelper.PiOver2;
+        private const float RestSpeed = 0.01f;
+        private const float RestTurn = 2f * MathHelper.Pi / 180f;
+        private const float RestDelay = 0.5f;
 
         private readonly List<Body> _bodies = new List<Body>();
         private readonly List<Joint> _joints = new List<Joint>();
@@ -29,8 +32,10 @@ namespace FarseerPhysics.Dynamics
         private readonly List<Contact> _events = new List<Contact>();
         private readonly List<Contact> _active = new List<Contact>();
         private readonly List<Joint> _activeJoints = new List<Joint>();
+        private readonly List<RevoluteJoint> _pins = new List<RevoluteJoint>();
         private readonly ManifoldPoint[] _manifold = new ManifoldPoint[2];
         private int _stamp;
+        private float _lastDt;
 
         public World(Vector2 gravity)
         {
@@ -131,24 +136,34 @@ namespace FarseerPhysics.Dynamics
             }
             List<Joint> joints = _activeJoints;
             joints.Clear();
+            _pins.Clear();
             foreach (Joint j in _joints)
             {
                 if (j.Enabled && j.BodyA.World == this && j.BodyB.World == this)
                 {
                     joints.Add(j);
+                    if (j is RevoluteJoint pin)
+                    {
+                        _pins.Add(pin);
+                    }
                 }
             }
 
+            // Impulses kept from the last step are forces times its length: rescale them when the
+            // frame time changes, or a short step after a long one gets kicked.
+            float ratio = _lastDt > 0f ? dt / _lastDt : 1f;
+            _lastDt = dt;
             foreach (Joint j in joints)
             {
-                j.Prepare(dt);
+                j.Prepare(dt, ratio);
             }
             foreach (Contact c in _active)
             {
-                c.Prepare(dt);
+                c.Prepare(dt, ratio);
             }
             for (int it = 0; it < VelocityIterations; it++)
             {
+                RevoluteJoint.SolveAll(_pins);
                 foreach (Joint j in joints)
                 {
                     j.SolveVelocity(dt);
@@ -187,6 +202,22 @@ namespace FarseerPhysics.Dynamics
                 foreach (Contact c in _active)
                 {
                     c.SolvePosition();
+                }
+            }
+
+            // As Farseer puts resting bodies to sleep: a body that has hardly moved for half a
+            // second stops dead, so it reads exactly zero velocity rather than solver noise of
+            // either sign (the cars test the sign of a wheel's spin before they drive).
+            foreach (Body b in _bodies)
+            {
+                if (b.LinVel.LengthSquared() > RestSpeed * RestSpeed || Math.Abs(b.AngVel) > RestTurn)
+                {
+                    b.RestTime = 0f;
+                }
+                else if ((b.RestTime += dt) >= RestDelay)
+                {
+                    b.LinVel = Vector2.Zero;
+                    b.AngVel = 0f;
                 }
             }
         }

@@ -78,9 +78,10 @@ namespace FarseerPhysics.Dynamics.Contacts
         }
 
         /// <summary>
-        /// Computes effective masses and velocity targets, then applies last step's impulses.
+        /// Computes effective masses and velocity targets, then applies last step's impulses scaled
+        /// by ratio (this step's length over the last one's).
         /// </summary>
-        internal void Prepare(float dt)
+        internal void Prepare(float dt, float ratio)
         {
             Body a = FixtureA.Body, b = FixtureB.Body;
             _friction = (float)Math.Sqrt(FixtureA.Friction * FixtureB.Friction);
@@ -102,6 +103,8 @@ namespace FarseerPhysics.Dynamics.Contacts
                 {
                     p.Target = Math.Max(p.Target, -_restitution * vn);
                 }
+                p.NormalImpulse *= ratio;
+                p.TangentImpulse *= ratio;
                 Apply(a, b, p.RA, p.RB, p.NormalImpulse * n + p.TangentImpulse * t);
             }
         }

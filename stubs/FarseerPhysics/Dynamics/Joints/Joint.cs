@@ -23,15 +23,22 @@ namespace FarseerPhysics.Dynamics.Joints
         public bool Enabled { get; set; }
 
         /// <summary>
-        /// Computes effective masses and applies the previous step's impulses.
+        /// Computes effective masses and applies the previous step's impulses, scaled by ratio (this
+        /// step's length over the previous one's) so that they stay the same forces.
         /// </summary>
-        internal abstract void Prepare(float dt);
+        internal virtual void Prepare(float dt, float ratio)
+        {
+        }
 
-        internal abstract void SolveVelocity(float dt);
+        internal virtual void SolveVelocity(float dt)
+        {
+        }
 
         /// <summary>
         /// Moves the bodies to reduce the drift of the rigid parts of the constraint.
         /// </summary>
-        internal abstract void SolvePosition();
+        internal virtual void SolvePosition()
+        {
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace FarseerPhysics.Dynamics.Joints
 
         public float DampingRatio { get; set; }
 
-        internal override void Prepare(float dt)
+        internal override void Prepare(float dt, float ratio)
         {
             Body a = BodyA, b = BodyB;
             _rA = a.ToWorldVector(_localAnchorA - a.LocalCenter);
@@ -85,10 +85,9 @@ namespace FarseerPhysics.Dynamics.Joints
 
             k = iA + iB;
             _motorMass = k > 0f ? 1f / k : 0f;
-            if (!MotorEnabled)
-            {
-                _motorImpulse = 0f;
-            }
+            _perpImpulse *= ratio;
+            _springImpulse *= ratio;
+            _motorImpulse = MotorEnabled ? MathHelper.Clamp(_motorImpulse * ratio, -MaxMotorTorque * dt, MaxMotorTorque * dt) : 0f;
 
             Vector2 p = _perpImpulse * _perp + _springImpulse * _axis;
             a.LinVel -= mA * p;
