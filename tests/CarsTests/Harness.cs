@@ -18,6 +18,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Input.Touch;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -97,9 +98,9 @@ namespace CarsTests
 		}
 
 		/// <summary>
-		/// Frames for the steps: a key is pressed for two frames and released for two, a condition
-		/// is waited for (up to 20 s, then TimeoutException), an action is run in a frame, anything
-		/// else is one frame.
+		/// Frames for the steps: a key is pressed for two frames and released for two, a point is
+		/// touched for a frame and released for two, a condition is waited for (up to 20 s, then
+		/// TimeoutException), an action is run in a frame, anything else is one frame.
 		/// </summary>
 		internal static IEnumerable<object> Steps(IEnumerable<object> steps)
 		{
@@ -112,6 +113,17 @@ namespace CarsTests
 					yield return null;
 					Hold();
 					yield return null;
+					yield return null;
+				}
+				else if (step is Point touch)
+				{
+					// Mouse buttons cannot be injected here, so a click is a touch (the game's own input).
+					foreach (TouchLocationState state in new[] { TouchLocationState.Pressed, TouchLocationState.Released })
+					{
+						typeof(TouchPanel).GetMethod("AddEvent", Any, new[] { typeof(int), typeof(TouchLocationState), typeof(Vector2) })
+							.Invoke(null, new object[] { 1, state, touch.ToVector2() });
+						yield return null;
+					}
 					yield return null;
 				}
 				else if (step is Func<bool> done)

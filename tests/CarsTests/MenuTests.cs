@@ -9,6 +9,7 @@ using CarsLibrary.Cars;
 using CarsLibrary.Levels;
 using CarsLibrary.ScreenSystem;
 using CarsLibrary.State;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -48,6 +49,9 @@ namespace CarsTests
 			Do(Keys.Enter, Active<LevelsScreen>());
 			List<MenuButton> buttons = Get<List<MenuButton>>(Top, "buttons");
 			Assert.Equal(new[] { true, true, false, false, false, false, false, false, false, true }, buttons.Select(b => b.Enabled));
+			// A touch on empty space opens nothing, not even the focused level 1.
+			Do(new Point(20, 200));
+			Assert.IsType<LevelsScreen>(Top);
 			List<int> focus = new List<int>();
 			for (int i = 0; i < 3; i++)
 			{
@@ -100,7 +104,10 @@ namespace CarsTests
 			// Truck, bus, jeep, beetle, coupe, sport, exit: 3000 $ buys up to 2500 $.
 			Assert.Equal(new[] { true, true, true, true, false, false, true }, buttons.Select(b => b.Enabled));
 
-			Do(Keys.Tab, Keys.Enter);
+			// A touch on empty space neither buys nor selects the focused bus; Enter does.
+			Do(Keys.Tab, new Point(20, 200));
+			Assert.Equal((CarType.Truck, 3000), (state.CurrentCar, state.TotalMoney));
+			Do(Keys.Enter);
 			Assert.Equal((CarType.Bus, 2000), (state.CurrentCar, state.TotalMoney));
 			// The jeep (2500 $) can no longer be had, so Tab passes it to the beetle (2000 $).
 			Do(Keys.Tab, Keys.Enter);
@@ -118,7 +125,8 @@ namespace CarsTests
 		public void MoreScreenOpensBothStoreLinksAndExitGoesBack()
 		{
 			StartGame();
-			Do(Keys.Tab, Keys.Tab, Keys.Enter, Active<MoreScreen>(), Keys.Enter, Keys.Tab, Keys.Enter, Keys.Tab, Keys.Enter);
+			// A touch on empty space opens no link.
+			Do(Keys.Tab, Keys.Tab, Keys.Enter, Active<MoreScreen>(), new Point(20, 200), Keys.Enter, Keys.Tab, Keys.Enter, Keys.Tab, Keys.Enter);
 			Assert.Equal(new[] { "Intent: android.intent.action.VIEW market://one", "Intent: android.intent.action.VIEW market://two" },
 				Out.ToString().Split('\n').Where(l => l.StartsWith("Intent")));
 			Assert.IsType<MenuScreen>(Top);

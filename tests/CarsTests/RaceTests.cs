@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CarsLibrary.Cars;
 using CarsLibrary.Controls;
@@ -60,7 +61,7 @@ namespace CarsTests
 		public void PickupsPayMoneyAndGiveTurboThatControlUses()
 		{
 			StartGame();
-			Race();
+			PlayScreen play = Race();
 			BaseCar car = Level.GetPlayerCar();
 			Do(Down(Keys.Right), Wait(() => X(car) > Xs<Money>()[0] + 4));
 			Assert.Equal(500, car.GetLevelMoney());
@@ -71,6 +72,12 @@ namespace CarsTests
 			Do(Keys.LeftControl);
 			Assert.False(car.HasTurbo);
 			Assert.Equal(1, Count("play dragster_rev_05"));
+
+			// The bridge is drawn while its middle is on screen and both end planks are off it.
+			Bridge bridge = Get<List<LevelObject>>(Level.GetCurrentLevel(), "levelObjects").OfType<Bridge>().Single();
+			play.Camera.Zoom = 4;
+			play.Camera.Position = Get<List<Body>>(bridge, "_bridgeSegments")[5].Position;
+			Assert.True(bridge.IsVisible(Game.ScreenManager.SpriteBatch, play.Camera));
 		}
 
 		[Fact]

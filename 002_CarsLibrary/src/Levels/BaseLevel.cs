@@ -440,15 +440,15 @@ namespace CarsLibrary.Levels
         }
 
         /// <summary>
-        /// Terrain is skipped once its screen X plus texture width falls below 0, which means it is
-        /// off the left edge. Prizes are left out here and drawn in DrawFront, above cars.
+        /// Terrain is skipped once the screen X of its right edge, at the level scale, falls below 0,
+        /// which means it is off the left edge. Prizes are left out here and drawn in DrawFront, above cars.
         /// </summary>
         public void Draw(SpriteBatch sb, Camera2D camera)
         {
             foreach (Part p in parts)
             {
-                Vector2 trackPosition = camera.ConvertWorldToScreen(p.Compound.Position);
-                if (trackPosition.X + p.Texture.Width >= 0f)
+                Vector2 trackPosition = camera.ConvertWorldToScreen(p.Compound.Position + new Vector2(ConvertUnits.ToSimUnits(p.Texture.Width) * _scale, 0f));
+                if (trackPosition.X >= 0f)
                 {
                     Draw(sb, p, camera);
                 }

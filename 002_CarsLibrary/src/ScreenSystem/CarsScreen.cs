@@ -63,7 +63,8 @@ namespace CarsLibrary.ScreenSystem {
 		protected override void ProcessClick(InputHelper input) {
 			if (input.IsNewMouseButtonPress(MouseButtons.LeftButton) || input.IsNewKeyPress(Keys.Enter)) {
 				foreach (MenuButton mb in buttons) {
-					if (mb.Hover) {
+					// A click counts only on the focused button itself, Enter wherever the cursor is.
+					if (mb.Hover && (input.IsNewKeyPress(Keys.Enter) || mb.Collide(input.Cursor))) {
 						//exit button processing
 						if (mb == exitBtn) {
 							// If the current screen is in Hidden state, return (another screen was added meanwhile)

@@ -167,8 +167,9 @@ namespace CarsLibrary.ScreenSystem
 				// exit button is checked before the unlock test.
 				int i = 1;
 				foreach (MenuButton mb in buttons) {
-					// find the focused item in the screen
-					if (mb.Hover) {
+					// find the focused item in the screen; a click counts only on the focused button
+					// itself, Enter wherever the cursor is
+					if (mb.Hover && (input.IsNewKeyPress(Keys.Enter) || mb.Collide(input.Cursor))) {
 						if (mb == exitBtn) {
 							// button is an exit button
 							ScreenManager.RemoveScreen(this);

@@ -147,7 +147,8 @@ namespace CarsLibrary.ScreenSystem
                 int ind = 1; // first button - kung fu, second - submarine
                 foreach (MenuButton btn in buttons)
                 {
-                    if (btn.Hover)
+                    // A click counts only on the focused button itself, Enter wherever the cursor is.
+                    if (btn.Hover && (input.IsNewKeyPress(Keys.Enter) || btn.Collide(input.Cursor)))
                     {
                         // exit button handled here
                         if (btn == exitBtn)

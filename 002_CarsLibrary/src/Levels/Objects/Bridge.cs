@@ -176,11 +176,11 @@ namespace CarsLibrary.Levels.Objects
         /// <returns></returns>
         public override bool IsVisible(SpriteBatch sb, Camera2D camera)
         {
-            // Only the first and last planks are tested, so the bridge counts as visible while
-            // either end is on screen.
-            return IsVisible(sb, camera, _bridgeSegments[0].Position, _bridge.Texture.Width * _scale) ||
-                    IsVisible(sb, camera, _bridgeSegments[_bridgeSegments.Count - 1].Position,
-                        _bridge.Texture.Width * _scale);
+            // Every plank is tested, so the bridge counts as visible while any plank is on screen.
+            for (int i = 0; i < _bridgeSegments.Count; i++)
+                if (IsVisible(sb, camera, _bridgeSegments[i].Position, _bridge.Texture.Width * _scale))
+                    return true;
+            return false;
         }
     }
 }

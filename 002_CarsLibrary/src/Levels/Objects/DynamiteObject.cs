@@ -89,8 +89,8 @@ namespace CarsLibrary.Levels.Objects
 
         public override string TagName()
         {
-            // The tag is the same as Dynamite's "dynamite".
-            return "dynamite";
+            // Its own tag, so that it is not read back as a plain Dynamite pick-up.
+            return "big_dynamite";
         }
     }
 }

@@ -156,6 +156,9 @@ namespace CarsLibrary.Levels.Objects
                 case "dynamite":
                     ret = new Dynamite(w, scale, content, new Vector2(x, y));
                     break;
+                case "big_dynamite":
+                    ret = new DynamiteObject(w, scale, content, new Vector2(x, y));
+                    break;
                 case "drop":
                     ret = new Drop(w, scale, content, new Vector2(x, y));
                     break;
