@@ -140,12 +140,12 @@ namespace CarsApp
 			}
 		}
 		#region IStateListener implementation
-		public void OnScreenChanged(string st)
+		public void OnScreenChanged(string name)
 		{
 			// Matches lowercase substrings of the screen name, so ads appear only on menu-type
 			// screens.
-			if((st.ToLower().Contains("more") || st.ToLower().Contains("carsscreen") 
-				|| st.ToLower().Contains("menuscreen") ||  st.ToLower().Contains("levelsscreen") ))
+			if((name.ToLower().Contains("more") || name.ToLower().Contains("carsscreen") 
+				|| name.ToLower().Contains("menuscreen") ||  name.ToLower().Contains("levelsscreen") ))
 			ShowAd();
 		}
 		#endregion

@@ -53,15 +53,15 @@ namespace CarsLibrary
             // Screens are created and added only after base.Initialize, so the screen manager is
             // already initialized when they arrive.
             base.Initialize();
-            LevelsScreen Levels = new LevelsScreen();
+            LevelsScreen levelsScreen = new LevelsScreen();
 			MoreScreen promoApps = new MoreScreen();
 			promoApps.SetMarketReference(new MarketRef());
-			CarsScreen Cars = new CarsScreen();
+			CarsScreen carsScreen = new CarsScreen();
             MenuScreen mainMenu = new MenuScreen(menuTitle);
 
             // Create our menu entries.
-            mainMenu.AddMenuItem("play_btn", EntryType.Screen, Levels);
-			mainMenu.AddMenuItem("cars_btn", EntryType.Screen, Cars); 
+            mainMenu.AddMenuItem("play_btn", EntryType.Screen, levelsScreen);
+			mainMenu.AddMenuItem("cars_btn", EntryType.Screen, carsScreen); 
 			mainMenu.AddMenuItem("btnMore", EntryType.Screen, promoApps);
 
 			// The exit entry has no target screen, so it takes null.

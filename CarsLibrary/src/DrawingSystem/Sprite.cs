@@ -17,10 +17,10 @@ namespace CarsLibrary.DrawingSystem
 		/// <summary>
 		/// Origin defaults to the texture centre, e.g. a 64x32 texture gives (32, 16).
 		/// </summary>
-		public Sprite (Texture2D sprite)
+		public Sprite (Texture2D texture)
 		{
-			Texture = sprite;
-			Origin = new Vector2 (sprite.Width / 2f, sprite.Height / 2f);
+			Texture = texture;
+			Origin = new Vector2 (texture.Width / 2f, texture.Height / 2f);
 		}
 		
 	}

@@ -41,7 +41,7 @@ namespace CarsLibrary.Levels
         {
         }
 
-        public void SetLeveLoadMonitor(ILevelLoadMonitor lm)
+        public void SetLevelLoadMonitor(ILevelLoadMonitor lm)
         {
             monitor = lm;
         }
@@ -63,8 +63,7 @@ namespace CarsLibrary.Levels
             levelObjects.Clear();
             if (monitor != null)
             {
-                int count = textureNames.Count;
-                monitor.SetTotalNumber(count);
+                monitor.SetTotalNumber(textureNames.Count);
             }
             count = 0;
             loaded = false;
@@ -91,7 +90,6 @@ namespace CarsLibrary.Levels
                 InitCars();
                 Load();
                 SetLoaded();
-                int tm = TotalMoney;
             }
 
             return true;
@@ -169,18 +167,18 @@ namespace CarsLibrary.Levels
 
             Texture2D t = _content.Load<Texture2D>(name);
             Vector2 origin = new Vector2(0f, 0f);
-            Vector2 getOrigin = -origin;
+            Vector2 drawOrigin = -origin;
 
-            List<Vertices> vert = LoadVerticles(name);
+            List<Vertices> vert = LoadVertices(name);
 
             // With no saved vertices, the shape is traced from the texture's pixels, simplified,
             // split into convex parts, and then saved so later loads can skip this work.
             if (vert == null)
             {
-                uint[] anArray = new uint[t.Width * t.Height];
-                t.GetData<uint>(anArray);
+                uint[] pixels = new uint[t.Width * t.Height];
+                t.GetData<uint>(pixels);
 
-                Vertices pd = PolygonTools.CreatePolygon(anArray, t.Width, false);
+                Vertices pd = PolygonTools.CreatePolygon(pixels, t.Width, false);
                 pd.Translate(ref origin);
 
                 // Outline points closer together than 4 pixels are merged, which reduces the
@@ -208,7 +206,7 @@ namespace CarsLibrary.Levels
             compound.Position = new Vector2(startX, GetGroundY() - scale * ConvertUnits.ToSimUnits(t.Height));
             compound.CollisionCategories = Category.Cat1;
 
-            parts.Add(new Part(compound, getOrigin, t));
+            parts.Add(new Part(compound, drawOrigin, t));
 
             // Worked example, if 1 sim unit is 100 pixels and scale is 1: a 512-pixel-wide piece
             // moves startX from -5 to 0.12.
@@ -227,7 +225,7 @@ namespace CarsLibrary.Levels
                 {
                     if (lo is Money)
                     {
-                        amount += 500;
+                        amount += Money.amount;
                     }
                 }
 
@@ -297,7 +295,7 @@ namespace CarsLibrary.Levels
         /// </summary>
         internal Checkpoint GetClosestCheckpoint(float x)
         {
-            Checkpoint r = null;
+            Checkpoint closest = null;
 
             float dist = int.MaxValue;
             foreach (Checkpoint lo in checkpoints)
@@ -305,11 +303,11 @@ namespace CarsLibrary.Levels
                 if (Math.Abs(x - lo.GetTrackingBody().Position.X) < dist)
                 {
                     dist = Math.Abs(x - lo.GetTrackingBody().Position.X);
-                    r = lo;
+                    closest = lo;
                 }
             }
 
-            return r;
+            return closest;
         }
 
         public static void SetEditMode()
@@ -490,18 +488,18 @@ namespace CarsLibrary.Levels
         /// </summary>
         public int GetCarPosition(BaseCar c)
         {
-            int r = 1;
+            int position = 1;
             foreach (BaseCar t in Cars)
             {
                 if (t != c && t.IsFinished)
                 {
                     if (c.FinishedTime > t.FinishedTime)
                     {
-                        r++;
+                        position++;
                     }
                 }
             }
-            return r;
+            return position;
         }
 
         /// <summary>
@@ -510,19 +508,18 @@ namespace CarsLibrary.Levels
         /// </summary>
         public int GetCurrentCarPosition(BaseCar c)
         {
-            int r = 1;
+            int position = 1;
             foreach (BaseCar t in Cars)
             {
                 if (t != c)
                 {
-                    Vector2 cp = t.GetTrackingBody().Position;
-                    if (cp.X > c.GetTrackingBody().Position.X)
+                    if (t.GetTrackingBody().Position.X > c.GetTrackingBody().Position.X)
                     {
-                        r++;
+                        position++;
                     }
                 }
             }
-            return r;
+            return position;
         }
 
         private void Draw(SpriteBatch sb, Part p, Camera2D cam)

@@ -48,7 +48,7 @@ namespace CarsLibrary.Levels
 		/// Returns null on any failure, such as a missing asset or bad XML. Callers must handle
 		/// null.
 		/// </summary>
-		protected List<Vertices> LoadVerticles (string partName)
+		protected List<Vertices> LoadVertices (string partName)
 		{
 			try {
 				Type[] types = new Type[] {
@@ -56,13 +56,11 @@ namespace CarsLibrary.Levels
 			};
 				DataContractSerializer deserializer
 					= new DataContractSerializer (typeof(List<Vertices>), types);
-                                string filename = GetPartFileName (partName);
-				XDocument doc = LoadDoc (filename);
+				XDocument doc = LoadDoc (GetPartFileName (partName));
 
 				XmlReader xmlReader =  doc.CreateReader ();
                                 using (xmlReader) {
-					Object data = deserializer.ReadObject (xmlReader);
-					return (List<Vertices>)data;
+					return (List<Vertices>)deserializer.ReadObject (xmlReader);
 				}
 			} catch (Exception ) {
 			}
@@ -78,8 +76,7 @@ namespace CarsLibrary.Levels
                         string filename = "Levels/" + xmlFileName + ".xml";
 			XDocument doc = LoadDoc (filename);
 
-                        var root = doc.Root;
-			foreach (XElement xe in root.Elements()) {
+			foreach (XElement xe in doc.Root.Elements()) {
 				if (xe == null) {
 					continue;
 				}

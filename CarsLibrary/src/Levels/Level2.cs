@@ -57,8 +57,6 @@ namespace CarsLibrary.Levels
         /// <returns></returns>
         public override int GetGroundY()
         {
-            // This is the only level shown that overrides GetGroundY. The others keep the base
-            // value.
             return 8;
         }
 

@@ -56,8 +56,7 @@ namespace CarsLibrary.Levels
         /// <returns></returns>
         public override float GetCarsStartY()
         {
-            // This start Y is shared by the rivals, and in the shown InitCars it is used for them
-            // as it is.
+            // This start Y is shared by the rivals.
             return -4.5f;
         }
 

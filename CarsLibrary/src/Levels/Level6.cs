@@ -56,8 +56,6 @@ namespace CarsLibrary.Levels
         /// <returns></returns>
         public override float GetCarsStartY()
         {
-            // This level has the highest spawn of those shown, at Y = -8.5, so the cars start that
-            // far above the ground line.
             return -8.5f;
         }
 

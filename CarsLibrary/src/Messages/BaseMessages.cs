@@ -73,15 +73,15 @@ namespace CarsLibrary.Messages
 
     class WinnerMessage : BaseMessage
     {
-        private Texture2D _texture2;
+        private Texture2D _cupTexture;
         private Vector2 _prizePos;
 
         public WinnerMessage(World w, float scale, ContentManager content, Vector2 position) : base(w, scale, content, position)
         {
-            _texture2 = content.Load<Texture2D>("Samples/cup");
+            _cupTexture = content.Load<Texture2D>("Samples/cup");
             // The cup sits to the left of the banner, with its bottom edge aligned to the banner's
             // bottom edge.
-            _prizePos=Position- new Vector2(_texture2.Width,_texture2.Height-_texture.Height);
+            _prizePos=Position- new Vector2(_cupTexture.Width,_cupTexture.Height-_texture.Height);
         }
 
         protected override string GetTextureName()
@@ -94,7 +94,7 @@ namespace CarsLibrary.Messages
             base.Draw(sb);
             if (Visible)
             {
-                sb.Draw(_texture2, _prizePos, Color.White);
+                sb.Draw(_cupTexture, _prizePos, Color.White);
             }
         }
     }

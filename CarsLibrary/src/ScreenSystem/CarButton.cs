@@ -16,9 +16,9 @@ namespace CarsLibrary.ScreenSystem {
 		/// A price of zero or less leaves Price at 0 and Text null, so no price label is ever drawn
 		/// for that car.
 		/// </summary>
-		public CarButton(Texture2D sprite,int price,Vector2 position, GameScreen screen, CarType ct, bool dp):base(sprite,false,position,screen) {
+		public CarButton(Texture2D sprite,int price,Vector2 position, GameScreen screen, CarType ct, bool showPrice):base(sprite,false,position,screen) {
 			Car = ct;
-			displayPrice = dp;
+			displayPrice = showPrice;
 			if (price > 0) {
 				Price = price;
 				Text = price + "$";
@@ -58,10 +58,9 @@ namespace CarsLibrary.ScreenSystem {
 			car.DrawStatic(_screen.ScreenManager.SpriteBatch);
 			// display label over the button 20 offset x, 10 offset y on top of button 
 			if (Text != null && displayPrice) {
-				SpriteFont font = _screen.ScreenManager.Fonts.DetailsFont;
 				// The label starts at the sprite's top-left corner (position minus scaled origin)
 				// plus txtOffset, at twice the button scale.
-				_screen.ScreenManager.SpriteBatch.DrawString(font, Text, Position-_baseOrigin*_scale + txtOffset, _color, 0f, Vector2.Zero, _scale*2f, SpriteEffects.None, 0f);
+				_screen.ScreenManager.SpriteBatch.DrawString(_screen.ScreenManager.Fonts.DetailsFont, Text, Position-_baseOrigin*_scale + txtOffset, _color, 0f, Vector2.Zero, _scale*2f, SpriteEffects.None, 0f);
 			}
 		}
 

@@ -118,8 +118,7 @@ namespace CarsLibrary.ScreenSystem {
 				if ((mb is CarButton) && PlayerState.GetInstance().CurrentCar==((CarButton)mb).Car)
 					ScreenManager.SpriteBatch.Draw(checkTxt, mb.Position - offsetV, Color.White);
 			}
-			SpriteFont font = ScreenManager.Fonts.DetailsFont;
-			ScreenManager.SpriteBatch.DrawString(font, " CASH: " + PlayerState.GetInstance().TotalMoney+"$", Vector2.Zero, Color.LightBlue, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
+			ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.DetailsFont, " CASH: " + PlayerState.GetInstance().TotalMoney+"$", Vector2.Zero, Color.LightBlue, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
 			ScreenManager.SpriteBatch.End();
 		}
 

@@ -180,7 +180,7 @@ namespace CarsLibrary.ScreenSystem
 							// The level and its load monitor are set before the play screen is
 							// created.
 							SetCurrentLevel(i);
-							Level.GetCurrentLevel().SetLeveLoadMonitor(ps);
+							Level.GetCurrentLevel().SetLevelLoadMonitor(ps);
 							CreatePlayScreen();
 						}
 					}
@@ -227,14 +227,14 @@ namespace CarsLibrary.ScreenSystem
 				// "1:23:456". Milliseconds are not padded, so 5 ms shows as "1:23:5".
 				if (PlayerState.GetInstance().GetLevelTime(levelNr) > 0) {
 					TimeSpan time = TimeSpan.FromMilliseconds(PlayerState.GetInstance().GetLevelTime(levelNr));
-					Color x = Color.White;
+					Color timeColor = Color.White;
 					// The flag persists across frames, so with an odd number of times the colours
 					// swap every frame.
-					if (colorSwitch) x = Color.YellowGreen;
+					if (colorSwitch) timeColor = Color.YellowGreen;
 					colorSwitch = !colorSwitch;
 					ScreenManager.SpriteBatch.DrawString(ScreenManager.Fonts.DetailsFont,
 						"" + time.Minutes + ":" + time.Seconds.ToString("00") + ":" + time.Milliseconds,
-						mb.Position + new Vector2(-mb.Width / 2 + 20, 20), x, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
+						mb.Position + new Vector2(-mb.Width / 2 + 20, 20), timeColor, 0f, Vector2.Zero, 2f, SpriteEffects.None, 0f);
 				}
 				if (mb is LevelButton) {
 					// The check mark marks the newest unlocked level.

@@ -50,8 +50,7 @@ namespace CarsLibrary.ScreenSystem
 		{
 			try {
 				if (act != null) {
-					Intent intent = null;
-					intent = new Intent (Intent.ActionView, Android.Net.Uri.Parse (url1));
+					Intent intent = new Intent (Intent.ActionView, Android.Net.Uri.Parse (url1));
 					act.StartActivity (intent);
 				}
 			} catch (Exception ) {
@@ -63,8 +62,7 @@ namespace CarsLibrary.ScreenSystem
 			try {
 				try {
 					if (act != null) {
-						Intent intent = null;
-						intent = new Intent (Intent.ActionView, Android.Net.Uri.Parse (url2));
+						Intent intent = new Intent (Intent.ActionView, Android.Net.Uri.Parse (url2));
 						act.StartActivity (intent);
 					}
 				} catch (Exception ) {

@@ -45,14 +45,13 @@ namespace CarsLibrary.ScreenSystem
         {
             // Clearing first keeps a second load from adding duplicate buttons.
             buttons.Clear();
-            int vpHeight = 110;
+            int yValue = 110;
             Texture2D buttonTexture = ScreenManager.Content.Load<Texture2D>("Samples/Buttons/kf");
-            int bheight = buttonTexture.Width;
             // Integer math: for a viewport 800 wide, (800 - 333) / 2 + 150 = 233 + 150 = 383.
-            int vpWidth = (ScreenManager.GraphicsDevice.Viewport.Width - 333) / 2 + 150;
-            buttons.Add(new MenuButton(buttonTexture, null, false, new Vector2(vpWidth, vpHeight), this));
+            int xValue = (ScreenManager.GraphicsDevice.Viewport.Width - 333) / 2 + 150;
+            buttons.Add(new MenuButton(buttonTexture, null, false, new Vector2(xValue, yValue), this));
 
-            buttons.Add(new MenuButton(ScreenManager.Content.Load<Texture2D>("Samples/Buttons/sub"), null, false, new Vector2(vpWidth, vpHeight + 210), this));
+            buttons.Add(new MenuButton(ScreenManager.Content.Load<Texture2D>("Samples/Buttons/sub"), null, false, new Vector2(xValue, yValue + 210), this));
 
             AddExitBtn();
 

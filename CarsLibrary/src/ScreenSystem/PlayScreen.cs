@@ -52,7 +52,7 @@ namespace CarsLibrary.ScreenSystem
 		private bool levelUnlocked;
 		private int oldPos = 1;
 		private bool rendered;
-		private bool succesSoundPlayed;
+		private bool successSoundPlayed;
 		private Texture2D _gradientTexture;
 		private int moneyCounter;
 
@@ -119,7 +119,7 @@ namespace CarsLibrary.ScreenSystem
 			startTimer.Reset();
 			rendered = false;
 			moneyCounter = 0;
-			succesSoundPlayed = false;
+			successSoundPlayed = false;
             if (vCheck == null)
             {
                 vCheck = new VersionCheck(this);
@@ -145,7 +145,7 @@ namespace CarsLibrary.ScreenSystem
 			ContentManager cManager = new global::Microsoft.Xna.Framework.Content.ContentManager(FarseerPhysicsGame.GetInstance().Services);
 			cManager.RootDirectory = ScreenManager.Content.RootDirectory;
 			Level.GetCurrentLevel().Init(cManager, World, _scale);
-			playerCar = BaseCar.CreateByType(World, _scale, cManager, new Vector2((float)Level.GetCurrentLevel().GetPlayerStartX(), (float)Level.GetCurrentLevel().GetCarsStartY()), PlayerState.GetInstance().CurrentCar);
+			playerCar = BaseCar.CreateByType(World, _scale, cManager, new Vector2(Level.GetCurrentLevel().GetPlayerStartX(), Level.GetCurrentLevel().GetCarsStartY()), PlayerState.GetInstance().CurrentCar);
 			playerCar.SetPlayerCar();
 			Level.SetPlayerCar(playerCar);
 			Camera.TrackingBody = playerCar.GetTrackingBody();
@@ -400,7 +400,7 @@ namespace CarsLibrary.ScreenSystem
 					ProgressScreen progScreen = new ProgressScreen();
 					// The progress screen is attached as the load monitor before Reset, so it is
 					// in place when Reset sets up the level again.
-					Level.GetCurrentLevel().SetLeveLoadMonitor(progScreen);
+					Level.GetCurrentLevel().SetLevelLoadMonitor(progScreen);
 					progScreen.SetGameScreen(this);
 					ScreenManager.AddScreen(progScreen);
 					Reset();
@@ -409,7 +409,7 @@ namespace CarsLibrary.ScreenSystem
 				{
 					Level.SetCurrentLevel(Level.GetCurrentLevel().GetNumber());
 					ProgressScreen progScreen = new ProgressScreen();
-					Level.GetCurrentLevel().SetLeveLoadMonitor(progScreen);
+					Level.GetCurrentLevel().SetLevelLoadMonitor(progScreen);
 					progScreen.SetGameScreen(this);
 					ScreenManager.AddScreen(progScreen);
 					Reset();
@@ -485,9 +485,9 @@ namespace CarsLibrary.ScreenSystem
 			// message, which UpdateMessages shows after 2 seconds.
 			if ((_winMessage.Visible || _loseMessage.Visible) && playerCar.SecondsSinceFinish > 4)
 			{
-				if (succesSoundPlayed == false)
+				if (successSoundPlayed == false)
 				{
-					succesSoundPlayed = true;
+					successSoundPlayed = true;
 					Sound.PlaySuccess();
 				}
 				// The money counts up by 5 per drawn frame. Once the counter reaches or passes the
@@ -521,7 +521,7 @@ namespace CarsLibrary.ScreenSystem
 			else
 			{
 				// The HUD backdrop's width scales with _scale, but its height stays at 80.
-				Rectangle rec = new Rectangle(1, 1, (int)(200 * _scale), (int)(80));
+				Rectangle rec = new Rectangle(1, 1, (int)(200 * _scale), 80);
 				if (_gradientTexture == null)
 				{
 					_gradientTexture = ScreenManager.Content.Load<Texture2D>("Common/popup");

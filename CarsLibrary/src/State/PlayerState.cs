@@ -197,17 +197,17 @@ namespace CarsLibrary.State
         {
             get
             {
-                int i = 0;
+                int total = 0;
                 foreach (int item in _money)
                 {
-                    i += item;
+                    total += item;
                 }
 
                 foreach (CarType it in _availableCars)
                 {
-                    i -= BaseCar.GetPrice(it);
+                    total -= BaseCar.GetPrice(it);
                 }
-                return i;
+                return total;
             }
         }
         
