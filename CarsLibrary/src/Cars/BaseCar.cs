@@ -31,8 +31,8 @@ namespace CarsLibrary.Cars
         protected WheelJoint _springBack;
         protected WheelJoint _springFront;
 
-        protected Sprite _carBody;
-        protected Sprite _wheel;
+        protected Sprite _carSprite;
+        protected Sprite _wheelSprite;
         protected World _world;
 
         //Car Settings
@@ -60,7 +60,7 @@ namespace CarsLibrary.Cars
         private bool dynamite;
         private bool block;
 
-        private ContentManager cont;
+        private ContentManager content;
 
         private DateTime turboUseTime;
         private DateTime blockUseTime;
@@ -80,15 +80,15 @@ namespace CarsLibrary.Cars
         private DateTime hitDynamiteTime;
         private bool movingSlow;
 
-        private DateTime lastTimeWeelFrontTouchGround;
-        private DateTime lastTimeWeelBackTouchGround;
+        private DateTime lastTimeWheelFrontTouchGround;
+        private DateTime lastTimeWheelBackTouchGround;
 
         public BaseCar(World w, float scale, ContentManager content, Vector2 position)
         {
             this.platformSpeedFactor = PlatformSettings.GetSpeedFactor();
 
             _world = w;
-            this.cont = content;
+            this.content = content;
             this.prevPosition = position;
             this._scale = scale;
 
@@ -113,7 +113,7 @@ namespace CarsLibrary.Cars
         public BaseCar(float scale, ContentManager content, Vector2 position)
         {
 
-            this.cont = content;
+            this.content = content;
             this.prevPosition = position;
             this._scale = scale;
 
@@ -182,7 +182,7 @@ namespace CarsLibrary.Cars
 
                 DynamiteObject dyn =
                     new DynamiteObject(_world, _scale,
-                                       cont, this._car.Position + new Vector2(5, -5));
+                                       content, this._car.Position + new Vector2(5, -5));
                 Level.GetCurrentLevel().AddObject(dyn);
                 dyn.GetTrackingBody().ApplyAngularImpulse(1.5f);
                 // The dynamite is thrown forward harder the faster the car goes. At speed 10 the
@@ -202,10 +202,10 @@ namespace CarsLibrary.Cars
                     Sound.PlayDrop();
                 }
 
-                BlockObject dyn =
+                BlockObject blockObject =
                     new BlockObject(_world, _scale,
-                                    cont, this._car.Position - new Vector2(5, 5));
-                Level.GetCurrentLevel().AddObject(dyn);
+                                    content, this._car.Position - new Vector2(5, 5));
+                Level.GetCurrentLevel().AddObject(blockObject);
             }
         }
 
@@ -243,9 +243,9 @@ namespace CarsLibrary.Cars
             return CarType.Truck;
         }
 
-        public static int GetPrice(CarType car)
+        public static int GetPrice(CarType carType)
         {
-            switch (car)
+            switch (carType)
             {
                 case CarType.Truck:
                     return 0;
@@ -304,9 +304,7 @@ namespace CarsLibrary.Cars
                 SetupCar(w, pos);
 
                 prevPosition = _car.Position;
-                CircleShape wheelShape = GetWheelShape();
-
-                SetupWheels(w, wheelShape);
+                SetupWheels(w, GetWheelShape());
 
                 SetupSprings();
             }
@@ -348,9 +346,9 @@ namespace CarsLibrary.Cars
         {
             get
             {
-                if (this._carBody.Texture != null)
+                if (this._carSprite.Texture != null)
                 {
-                    return ((int)(this._carBody.Texture.Width*_scale));
+                    return ((int)(this._carSprite.Texture.Width*_scale));
                 }
                 else
                 {
@@ -363,9 +361,9 @@ namespace CarsLibrary.Cars
         {
             get
             {
-                if (this._carBody.Texture != null)
+                if (this._carSprite.Texture != null)
                 {
-                    return ((int)(this._carBody.Texture.Height*_scale));
+                    return ((int)(this._carSprite.Texture.Height*_scale));
                 }
                 else
                 {
@@ -393,7 +391,7 @@ namespace CarsLibrary.Cars
 
             this._wheelFront = new Body(w);
             this._wheelFront.BodyType = BodyType.Dynamic;
-            this._wheelFront.Position = GetFronWheelPosition();
+            this._wheelFront.Position = GetFrontWheelPosition();
 
             this._wheelFront.CreateFixture(wheelShape);
             this._wheelFront.CollisionCategories = Category.Cat2; //Don't colide with car
@@ -418,16 +416,14 @@ namespace CarsLibrary.Cars
 
         protected virtual Vector2 GetBackWheelPosition()
         {
-            Vector2 pos = this._car.Position;
             // Offsets are relative to the body's position at creation or recovery, so they must
             // stay in line with the body polygon and the spring axis.
-            return new Vector2(pos.X - 1.2f, this._car.Position.Y + 1.7f);
+            return new Vector2(this._car.Position.X - 1.2f, this._car.Position.Y + 1.7f);
         }
 
-        protected virtual Vector2 GetFronWheelPosition()
+        protected virtual Vector2 GetFrontWheelPosition()
         {
-            Vector2 pos = this._car.Position;
-            return new Vector2(pos.X + 2.8f, this._car.Position.Y + 1.6f);
+            return new Vector2(this._car.Position.X + 2.8f, this._car.Position.Y + 1.6f);
         }
 
         protected virtual void SetupSprings()
@@ -457,15 +453,15 @@ namespace CarsLibrary.Cars
         {
             // The body sprite origin comes from the physics body, so the texture lines up with the
             // polygon when drawn at the body position.
-            this._carBody = new Sprite(content.Load<Texture2D>(GetCarSpriteName()),
+            this._carSprite = new Sprite(content.Load<Texture2D>(GetCarSpriteName()),
                                        AssetCreator.CalculateOrigin(this._car)/scale);
-            this._wheel = new Sprite(content.Load<Texture2D>(GetWheelSpriteName()));
+            this._wheelSprite = new Sprite(content.Load<Texture2D>(GetWheelSpriteName()));
         }
 
         private void InitSpritesStatic(float scale, ContentManager content)
         {
-            this._carBody = new Sprite(content.Load<Texture2D>(GetCarSpriteName()));
-            this._wheel = new Sprite(content.Load<Texture2D>(GetWheelSpriteName()));
+            this._carSprite = new Sprite(content.Load<Texture2D>(GetCarSpriteName()));
+            this._wheelSprite = new Sprite(content.Load<Texture2D>(GetWheelSpriteName()));
         }
 
         protected virtual WheelJoint GetDriveJoint()
@@ -505,7 +501,7 @@ namespace CarsLibrary.Cars
             }
         }
 
-        private float Decceleration
+        private float Deceleration
         {
             get { return 3; }
             set { }
@@ -542,24 +538,24 @@ namespace CarsLibrary.Cars
 
         public override void Draw(SpriteBatch sb)
         {
-            sb.Draw(this._wheel.Texture, ConvertUnits.ToDisplayUnits(this._wheelBack.Position), null, Color.White,
-                    this._wheelBack.Rotation, this._wheel.Origin, this._scale, SpriteEffects.None, 0f);
-            sb.Draw(this._wheel.Texture, ConvertUnits.ToDisplayUnits(this._wheelFront.Position), null, Color.White,
-                    this._wheelFront.Rotation, this._wheel.Origin, this._scale, SpriteEffects.None, 0f);
+            sb.Draw(this._wheelSprite.Texture, ConvertUnits.ToDisplayUnits(this._wheelBack.Position), null, Color.White,
+                    this._wheelBack.Rotation, this._wheelSprite.Origin, this._scale, SpriteEffects.None, 0f);
+            sb.Draw(this._wheelSprite.Texture, ConvertUnits.ToDisplayUnits(this._wheelFront.Position), null, Color.White,
+                    this._wheelFront.Rotation, this._wheelSprite.Origin, this._scale, SpriteEffects.None, 0f);
 
-            sb.Draw(_carBody.Texture, ConvertUnits.ToDisplayUnits(_car.Position), null, Color.White,
-                    _car.Rotation, this._carBody.Origin, this._scale, SpriteEffects.None, 0f);
+            sb.Draw(_carSprite.Texture, ConvertUnits.ToDisplayUnits(_car.Position), null, Color.White,
+                    _car.Rotation, this._carSprite.Origin, this._scale, SpriteEffects.None, 0f);
         }
 
         public virtual void DrawStatic(SpriteBatch sb)
         {
             // Static drawing uses prevPosition as screen pixels with fixed pixel offsets for the
             // wheels, and no physics.
-            sb.Draw(this._wheel.Texture, prevPosition + GetFrontWheelStaticPos(), Color.White);
+            sb.Draw(this._wheelSprite.Texture, prevPosition + GetFrontWheelStaticPos(), Color.White);
 
-            sb.Draw(this._wheel.Texture, prevPosition + GetBackWheelStaticPos(), Color.White);
+            sb.Draw(this._wheelSprite.Texture, prevPosition + GetBackWheelStaticPos(), Color.White);
 
-            sb.Draw(_carBody.Texture, prevPosition, Color.White);
+            sb.Draw(_carSprite.Texture, prevPosition, Color.White);
         }
 
         protected virtual Vector2 GetFrontWheelStaticPos()
@@ -667,11 +663,10 @@ namespace CarsLibrary.Cars
                         }
                         // Distances come from the front wheels. A block is dropped only when some
                         // other car is between 5 and 10 units behind this one.
-                        float distEnd = GetTrackingBody().Position.X - car.GetTrackingBody().Position.X;
-                        if (distEnd < 10)
+                        float distanceAhead = GetTrackingBody().Position.X - car.GetTrackingBody().Position.X;
+                        if (distanceAhead < 10)
                         {
-                            float actPos = GetTrackingBody().Position.X;
-                            if (actPos - car.GetTrackingBody().Position.X > 5)
+                            if (GetTrackingBody().Position.X - car.GetTrackingBody().Position.X > 5)
                             {
                                 SetBlock();
                                 break;
@@ -716,13 +711,12 @@ namespace CarsLibrary.Cars
 
             if (recovering)
             {
-                DateTime now = DateTime.Now;
-                TimeSpan timeToRecover = now.Subtract(recoverStart);
+                TimeSpan timeRecovering = DateTime.Now.Subtract(recoverStart);
 
                 // During recovery the bodies stay static at the checkpoint for 3 seconds.
                 // prevPosition follows the car so the next speed reading starts from the
                 // checkpoint.
-                if (timeToRecover.TotalSeconds > 3)
+                if (timeRecovering.TotalSeconds > 3)
                 {
                     CompleteRecover();
                 }
@@ -756,8 +750,8 @@ namespace CarsLibrary.Cars
                         // Acceleration is always positive, so its sign is 1 and the motor target
                         // is the frame time in milliseconds. A 16 ms frame gives 16, and turbo and
                         // SpeedFactor scale this in ApplyTorque.
-                        float des = Math.Sign(Acceleration)*(float) gt.ElapsedGameTime.TotalSeconds*1000;
-                        this.ApplyTorque(des, IsTurbo);
+                        float motorSpeed = Math.Sign(Acceleration)*(float) gt.ElapsedGameTime.TotalSeconds*1000;
+                        this.ApplyTorque(motorSpeed, IsTurbo);
                     }
                 }
                 else
@@ -777,9 +771,9 @@ namespace CarsLibrary.Cars
                 else
                 {
                     this.EnableMotor();
-                    float des = Math.Sign(Acceleration)*(float) gt.ElapsedGameTime.TotalSeconds*1000;
+                    float motorSpeed = Math.Sign(Acceleration)*(float) gt.ElapsedGameTime.TotalSeconds*1000;
                     // Reverse never gets the turbo multiplier.
-                    this.ApplyTorque(-1*des, false);
+                    this.ApplyTorque(-1*motorSpeed, false);
                 }
             }
 
@@ -941,7 +935,7 @@ namespace CarsLibrary.Cars
             this._springFront.MotorEnabled = false;
         }
 
-        protected virtual void ApplyTorque(float sp, Boolean turbo)
+        protected virtual void ApplyTorque(float motorSpeed, Boolean turbo)
         {
             int multiplier = 1;
 
@@ -952,7 +946,7 @@ namespace CarsLibrary.Cars
 
             // Turbo doubles both motor speed and max torque. For example, a 16 ms frame with
             // SpeedFactor 1 gives speed 32 and torque 2 * GetTorque().
-            GetDriveJoint().MotorSpeed = sp*multiplier* SpeedFactor();
+            GetDriveJoint().MotorSpeed = motorSpeed*multiplier* SpeedFactor();
             GetDriveJoint().MaxMotorTorque = GetTorque()*multiplier*SpeedFactor();
         }
 
@@ -1007,8 +1001,7 @@ namespace CarsLibrary.Cars
 
                 this.recoverStart = DateTime.Now;
 
-                Checkpoint point = Level.GetCurrentLevel().GetClosestCheckpoint(this._car.Position.X);
-                this.MoveToCheckpoint(point);
+                this.MoveToCheckpoint(Level.GetCurrentLevel().GetClosestCheckpoint(this._car.Position.X));
             }
         }
 
@@ -1148,17 +1141,17 @@ namespace CarsLibrary.Cars
                 MakeStatic();
 
                 this._car.Position = new Vector2(point.GetTrackingBody().Position.X,
-                                                 point.GetTrackingBody().Position.Y - GetRecoverYOffestet());
+                                                 point.GetTrackingBody().Position.Y - GetRecoverYOffset());
                 this._car.Rotation = 0;
 
-                this._wheelFront.Position = GetFronWheelPosition();
+                this._wheelFront.Position = GetFrontWheelPosition();
                 this._wheelBack.Position = GetBackWheelPosition();
 
                 this.lowSpeedTime = DateTime.MinValue;
             }
         }
 
-        public virtual int GetRecoverYOffestet()
+        public virtual int GetRecoverYOffset()
         {
             return 2;
         }
@@ -1233,7 +1226,7 @@ namespace CarsLibrary.Cars
             // Cat1 counts as ground here.
             if (fixtureB.CollisionCategories == Category.Cat1)
                 {
-                    lastTimeWeelFrontTouchGround = DateTime.Now;
+                    lastTimeWheelFrontTouchGround = DateTime.Now;
                 }
 
             // Both conditions test the same thing, so any Cat2 fixture that is not this car's body
@@ -1268,7 +1261,7 @@ namespace CarsLibrary.Cars
 
             if (fixtureB.CollisionCategories == Category.Cat1)
             {
-                this.lastTimeWeelBackTouchGround = DateTime.Now;
+                this.lastTimeWheelBackTouchGround = DateTime.Now;
                 wheelBackOffGround = false;
 
             }
@@ -1303,10 +1296,9 @@ namespace CarsLibrary.Cars
                 return false;
             }
 
-            var otherCarPos = _car.Position;
             // The horn sounds for a computer car 3 to 10 units behind the player that is faster
             // than the player and above 2 units per second.
-            if (otherCarPos.X < playerCar._car.Position.X)
+            if (_car.Position.X < playerCar._car.Position.X)
             {
                 if (playerCar._car.Position.X - _car.Position.X < 10)
                 {

@@ -51,12 +51,12 @@ namespace CarsLibrary.Cars
         /// Uses a fixed 50-pixel margin instead of the object's width; only the X axis is tested,
         /// so vertical position never hides anything.
         /// </summary>
-        public static bool IsVisible(SpriteBatch sb, Camera2D camera, Vector2 test, float width)
+        public static bool IsVisible(SpriteBatch sb, Camera2D camera, Vector2 position, float width)
         {
-            test = camera.ConvertWorldToScreen(test);
-            if (test.X + width >= -50)
+            position = camera.ConvertWorldToScreen(position);
+            if (position.X + width >= -50)
             {
-                if (test.X <= sb.GraphicsDevice.Viewport.Width + 50)
+                if (position.X <= sb.GraphicsDevice.Viewport.Width + 50)
                 {
                     return true;
                 }

@@ -55,29 +55,29 @@ namespace CarsLibrary.Cars
         /// </summary>
         protected override float GetTorque()
         {
-            int res = 200;
+            int torque = 200;
             // Math.Abs never returns a negative value, so this branch is never taken.
             if (Math.Abs(speed) < 0)
             {
-                return res;
+                return torque;
             }
             if (Math.Abs(GetDriveWheel().AngularVelocity) < 1f)
             {
-                res = 280;
+                torque = 280;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 5f)
             {
-                res = 250;
+                torque = 250;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 10f)
             {
-                res = 220;
+                torque = 220;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 25f)
             {
-                res = 210;
+                torque = 210;
             }
-            return res;
+            return torque;
         }
 
         /// <summary>
@@ -106,16 +106,14 @@ namespace CarsLibrary.Cars
 
         protected override Vector2 GetBackWheelPosition()
         {
-            Vector2 loc = _car.Position;
             // Rear wheel sits 1.25 behind and 1.5 below the body origin; the front is 2 ahead and
             // 1.4 below.
-            return new Vector2(loc.X - 1.25f, _car.Position.Y + 1.5f);
+            return new Vector2(_car.Position.X - 1.25f, _car.Position.Y + 1.5f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
-            Vector2 loc = _car.Position;
-            return new Vector2(loc.X + 2f, _car.Position.Y + 1.4f);
+            return new Vector2(_car.Position.X + 2f, _car.Position.Y + 1.4f);
         }
 
         public override string GetCarSpriteName()

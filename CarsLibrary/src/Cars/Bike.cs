@@ -53,7 +53,7 @@ namespace CarsLibrary.Cars
             return new Vector2(_car.Position.X - 1.7f, _car.Position.Y + 1.8f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
             return new Vector2(_car.Position.X + 1.34f, _car.Position.Y + 1.73f);
         }

@@ -48,28 +48,28 @@ namespace CarsLibrary.Cars
 		/// </summary>
 		protected override float GetTorque()
 		{
-			int res = 120;
+			int torque = 120;
 			if (Math.Abs(speed) < 0)
 			{
-				return res;
+				return torque;
 			}
 			if (Math.Abs(GetDriveWheel().AngularVelocity) < 1f)
 			{
-				res = 200;
+				torque = 200;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 5f)
 			{
-				res = 190;
+				torque = 190;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 10f)
 			{
-				res = 140;
+				torque = 140;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 25f)
 			{
-				res = 130;
+				torque = 130;
 			}
-			return res;
+			return torque;
 		}
 
 		protected override Vector2 GetFrontWheelStaticPos()
@@ -94,14 +94,12 @@ namespace CarsLibrary.Cars
 
 		protected override Vector2 GetBackWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X - 1.2f, _car.Position.Y + 1.9f);
+			return new Vector2(_car.Position.X - 1.2f, _car.Position.Y + 1.9f);
 		}
 
-		protected override Vector2 GetFronWheelPosition()
+		protected override Vector2 GetFrontWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X + 2.3f, _car.Position.Y + 1.9f);
+			return new Vector2(_car.Position.X + 2.3f, _car.Position.Y + 1.9f);
 		}
 
 		public override string GetCarSpriteName()
@@ -118,19 +116,19 @@ namespace CarsLibrary.Cars
         /// Unlike Jeep, SpeedFactor is not applied here, so the bus ignores the platform factor;
         /// turbo doubles both speed and torque.
         /// </summary>
-        protected override void ApplyTorque(float sp, bool turbo)
+        protected override void ApplyTorque(float motorSpeed, bool turbo)
         {
-            int turb = 1;
+            int multiplier = 1;
             if (turbo)
             {
-                turb = 2;
+                multiplier = 2;
             }
-            GetDriveJoint().MotorSpeed = sp * turb;
-            GetDriveJoint().MaxMotorTorque = GetTorque() * turb;
-            _springBack.MotorSpeed = sp * turb;
+            GetDriveJoint().MotorSpeed = motorSpeed * multiplier;
+            GetDriveJoint().MaxMotorTorque = GetTorque() * multiplier;
+            _springBack.MotorSpeed = motorSpeed * multiplier;
             // Rear joint gets half the torque by integer division of the float result, for example
             // 200 gives 100 and, with turbo, 200.
-            _springBack.MaxMotorTorque = (GetTorque() / 2) * turb;
+            _springBack.MaxMotorTorque = (GetTorque() / 2) * multiplier;
         }
     }
 }

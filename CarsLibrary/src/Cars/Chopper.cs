@@ -51,7 +51,7 @@ namespace CarsLibrary.Cars
             return new Vector2(_car.Position.X - 2.3f, _car.Position.Y + 1.5f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
             return new Vector2(_car.Position.X + 1.8f, _car.Position.Y + 1.73f);
         }

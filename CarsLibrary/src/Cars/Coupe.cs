@@ -44,28 +44,28 @@ namespace CarsLibrary.Cars
         /// </summary>
         protected override float GetTorque()
         {
-            int res = 180;
+            int torque = 180;
             if (Math.Abs(speed) < 0)
             {
-                return res;
+                return torque;
             }
             if (Math.Abs(GetDriveWheel().AngularVelocity) < 1f)
             {
-                res = 240;
+                torque = 240;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 5f)
             {
-                res = 220;
+                torque = 220;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 10f)
             {
-                res = 190;
+                torque = 190;
             }
             else if (Math.Abs(GetDriveWheel().AngularVelocity) < 25f)
             {
-                res = 180;
+                torque = 180;
             }
-            return res;
+            return torque;
         }
 
         protected override Vector2 GetFrontWheelStaticPos()
@@ -90,14 +90,12 @@ namespace CarsLibrary.Cars
 
         protected override Vector2 GetBackWheelPosition()
         {
-            Vector2 loc = _car.Position;
-            return new Vector2(loc.X - 1.3f, _car.Position.Y + 1.7f);
+            return new Vector2(_car.Position.X - 1.3f, _car.Position.Y + 1.7f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
-            Vector2 loc = _car.Position;
-            return new Vector2(loc.X + 2.6f, _car.Position.Y + 1.6f);
+            return new Vector2(_car.Position.X + 2.6f, _car.Position.Y + 1.6f);
         }
 
         public override string GetCarSpriteName()

@@ -48,19 +48,19 @@ namespace CarsLibrary.Cars
             _springBack.MotorEnabled = true;
         }
 
-        protected override void ApplyTorque(float sp, bool turbo)
+        protected override void ApplyTorque(float motorSpeed, bool turbo)
         {
-            int turb = 1;
+            int multiplier = 1;
             if (turbo)
             {
-                turb = 2;
+                multiplier = 2;
             }
-            GetDriveJoint().MotorSpeed = sp * turb * SpeedFactor();
+            GetDriveJoint().MotorSpeed = motorSpeed * multiplier * SpeedFactor();
             // SpeedFactor scales the drive joint's torque too; the front joint gets a third of the
             // torque without that factor, e.g. 120 gives 40.
-            GetDriveJoint().MaxMotorTorque = GetTorque() * turb * SpeedFactor();
-            _springFront.MotorSpeed = sp * turb * SpeedFactor();
-            _springFront.MaxMotorTorque = (GetTorque() / 3) * turb;
+            GetDriveJoint().MaxMotorTorque = GetTorque() * multiplier * SpeedFactor();
+            _springFront.MotorSpeed = motorSpeed * multiplier * SpeedFactor();
+            _springFront.MaxMotorTorque = (GetTorque() / 3) * multiplier;
         }
 
         protected override Vector2 GetFrontWheelStaticPos()
@@ -80,14 +80,12 @@ namespace CarsLibrary.Cars
 
         protected override Vector2 GetBackWheelPosition()
         {
-            Vector2 loc = _car.Position;
-            return new Vector2(loc.X - 1.3f, _car.Position.Y + 1.9f);
+            return new Vector2(_car.Position.X - 1.3f, _car.Position.Y + 1.9f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
-            Vector2 loc = _car.Position;
-            return new Vector2(loc.X + 2.4f, _car.Position.Y + 1.8f);
+            return new Vector2(_car.Position.X + 2.4f, _car.Position.Y + 1.8f);
         }
 
         public override string GetCarSpriteName()

@@ -27,7 +27,7 @@ namespace CarsLibrary.Cars
             _springFront.MotorEnabled = true;
         }
 
-        public override int GetRecoverYOffestet()
+        public override int GetRecoverYOffset()
         {
             return 6;
         }
@@ -36,10 +36,10 @@ namespace CarsLibrary.Cars
         {
             // Rotation is wrapped to the range -pi to pi so the tilt test works after several full
             // turns.
-            float toPi = Wrap(_car.Rotation, (float)Math.PI, (float)-Math.PI);
+            float rotation = Wrap(_car.Rotation, (float)Math.PI, (float)-Math.PI);
             // Between -0.7 and -2.3 radians the truck is tipped far over; assistance is skipped
             // while recovering or after the finish.
-            if (!IsFinished && !IsRecovering && toPi < -0.7 && toPi > -2.3)
+            if (!IsFinished && !IsRecovering && rotation < -0.7 && rotation > -2.3)
             {
                 timeUp += gt.ElapsedGameTime;
                 int power = 8;
@@ -49,7 +49,7 @@ namespace CarsLibrary.Cars
                 {
                     power = 15;
                 }
-                _car.ApplyAngularImpulse((float)Math.Abs((double)toPi) * power);
+                _car.ApplyAngularImpulse((float)Math.Abs((double)rotation) * power);
             }
             else
             {
@@ -63,38 +63,38 @@ namespace CarsLibrary.Cars
 		/// </summary>
 		protected override float GetTorque()
 		{
-			int res = 120;
+			int torque = 120;
 			if (Math.Abs(speed) < 0)
 			{
-				return res;
+				return torque;
 			}
 			if (Math.Abs(GetDriveWheel().AngularVelocity) < 1f)
 			{
-				res = 500;
+				torque = 500;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 5f)
 			{
-				res = 290;
+				torque = 290;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 10f)
 			{
-				res = 240;
+				torque = 240;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 25f)
 			{
-				res = 130;
+				torque = 130;
 			}
-			return res;
+			return torque;
 		}
 
 		/// <summary>
 		/// Turbo is ignored and SpeedFactor is not applied; both joints get the full torque.
 		/// </summary>
-		protected override void ApplyTorque(float sp, bool turbo)
+		protected override void ApplyTorque(float motorSpeed, bool turbo)
 		{
-            GetDriveJoint().MotorSpeed = sp;
+            GetDriveJoint().MotorSpeed = motorSpeed;
 			GetDriveJoint().MaxMotorTorque = GetTorque();
-			_springFront.MotorSpeed = sp;
+			_springFront.MotorSpeed = motorSpeed;
 			_springFront.MaxMotorTorque = GetTorque();
 		}
 
@@ -123,14 +123,12 @@ namespace CarsLibrary.Cars
 
 		protected override Vector2 GetBackWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X - 0.8f, _car.Position.Y + 3.9f);
+			return new Vector2(_car.Position.X - 0.8f, _car.Position.Y + 3.9f);
 		}
 
-		protected override Vector2 GetFronWheelPosition()
+		protected override Vector2 GetFrontWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X + 6.2f, _car.Position.Y + 3.6f);
+			return new Vector2(_car.Position.X + 6.2f, _car.Position.Y + 3.6f);
 		}
 
 		public override string GetCarSpriteName()

@@ -42,28 +42,28 @@ namespace CarsLibrary.Cars
 		/// </summary>
 		protected override float GetTorque()
 		{
-			int res = 120;
+			int torque = 120;
 			if (Math.Abs(speed) < 0)
 			{
-				return res;
+				return torque;
 			}
 			if (Math.Abs(GetDriveWheel().AngularVelocity) < 1f)
 			{
-				res = 200;
+				torque = 200;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 5f)
 			{
-				res = 190;
+				torque = 190;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 10f)
 			{
-				res = 140;
+				torque = 140;
 			}
 			else if (Math.Abs(GetDriveWheel().AngularVelocity) < 25f)
 			{
-				res = 130;
+				torque = 130;
 			}
-			return res;
+			return torque;
 		}
 
 		protected override Vector2 GetFrontWheelStaticPos()
@@ -91,14 +91,12 @@ namespace CarsLibrary.Cars
 
 		protected override Vector2 GetBackWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X - 1.4f, _car.Position.Y + 1.3f);
+			return new Vector2(_car.Position.X - 1.4f, _car.Position.Y + 1.3f);
 		}
 
-		protected override Vector2 GetFronWheelPosition()
+		protected override Vector2 GetFrontWheelPosition()
 		{
-			Vector2 loc = _car.Position;
-			return new Vector2(loc.X + 2.8f, _car.Position.Y + 1.3f);
+			return new Vector2(_car.Position.X + 2.8f, _car.Position.Y + 1.3f);
 		}
 
 		public override string GetCarSpriteName()

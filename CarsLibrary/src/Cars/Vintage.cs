@@ -105,7 +105,7 @@ namespace CarsLibrary.Cars
             return new Vector2(_car.Position.X - 1.4f, _car.Position.Y + 1f);
         }
 
-        protected override Vector2 GetFronWheelPosition()
+        protected override Vector2 GetFrontWheelPosition()
         {
             return new Vector2(_car.Position.X + 3.3f, _car.Position.Y + 1f);
         }
@@ -125,35 +125,35 @@ namespace CarsLibrary.Cars
         /// </summary>
         public override void Draw(SpriteBatch sb)
         {
-            sb.Draw(_carBody.Texture,
+            sb.Draw(_carSprite.Texture,
                             ConvertUnits.ToDisplayUnits(_car.Position),
                             null,
                             Color.White,
                             _car.Rotation,
-                            _carBody.Origin,
+                            _carSprite.Origin,
                             _scale,
                             SpriteEffects.None,
                             0);
 
             // Wheels are drawn after the body so they appear on top of it.
             sb.Draw(
-                    _wheel.Texture,
+                    _wheelSprite.Texture,
                     ConvertUnits.ToDisplayUnits(_wheelBack.Position),
                     null,
                     Color.White,
                     _wheelBack.Rotation,
-                    _wheel.Origin,
+                    _wheelSprite.Origin,
                     _scale,
                     SpriteEffects.None,
                     0);
 
             sb.Draw(
-                    _wheel.Texture,
+                    _wheelSprite.Texture,
                     ConvertUnits.ToDisplayUnits(_wheelFront.Position),
                     null,
                     Color.White,
                     _wheelFront.Rotation,
-                    _wheel.Origin,
+                    _wheelSprite.Origin,
                     _scale,
                     SpriteEffects.None,
                     0);
