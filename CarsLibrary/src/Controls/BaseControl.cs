@@ -46,14 +46,14 @@ namespace CarsLibrary.Controls
             {
                 // The fade moves at 4 per second, so a full highlight takes a quarter second,
                 // clamped between 0 and 1.
-                float num = (float)gameTime.ElapsedGameTime.TotalSeconds * 4f;
+                float fadeStep = (float)gameTime.ElapsedGameTime.TotalSeconds * 4f;
                 if (!IsActive())
                 {
-                    _selectionFade = Math.Max(_selectionFade - num, 0f);
+                    _selectionFade = Math.Max(_selectionFade - fadeStep, 0f);
                 }
                 else
                 {
-                    _selectionFade = Math.Min(_selectionFade + num, 1f);
+                    _selectionFade = Math.Min(_selectionFade + fadeStep, 1f);
                 }
                 _scale = 1f + 0.1f * _selectionFade;
             }

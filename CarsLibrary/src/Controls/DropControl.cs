@@ -52,10 +52,9 @@ namespace CarsLibrary.Controls
 
         public override bool IsKeyPressed(InputHelper input)
         {
-            var ks = Keyboard.GetState();
             // Either Control key triggers it, so this button shares its key with the Dynamite and
             // Turbo buttons.
-            return ks.IsKeyDown(Keys.LeftControl) || Keyboard.GetState().IsKeyDown(Keys.RightControl);
+            return Keyboard.GetState().IsKeyDown(Keys.LeftControl) || Keyboard.GetState().IsKeyDown(Keys.RightControl);
         }
 
         public override void StopAction(GameTime gameTime)

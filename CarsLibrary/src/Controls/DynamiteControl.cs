@@ -51,9 +51,8 @@ namespace CarsLibrary.Controls
 
         public override bool IsKeyPressed(InputHelper input)
         {
-            var ks = Keyboard.GetState();
             // Left or right Control fires this, the same keys as the Drop and Turbo buttons.
-            return ks.IsKeyDown(Keys.LeftControl) || Keyboard.GetState().IsKeyDown(Keys.RightControl);
+            return Keyboard.GetState().IsKeyDown(Keys.LeftControl) || Keyboard.GetState().IsKeyDown(Keys.RightControl);
         }
 
         public override void StopAction(GameTime gameTime)

@@ -43,10 +43,10 @@ namespace CarsLibrary.Levels.Objects
             _box = new Sprite(content.Load<Texture2D>(GetSpriteName()));
             // Integer division halves the pixel width before conversion, so an odd width loses
             // half a pixel.
-            float w2 = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
+            float halfWidth = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
             // The radius is half the texture width times the scale, so the body matches the drawn
             // sprite.
-            CircleShape shape = new CircleShape(w2 * _scale, 1);
+            CircleShape shape = new CircleShape(halfWidth * _scale, 1);
 
             Body b = new Body(w);
             b.BodyType = BodyType.Dynamic;

@@ -11,7 +11,7 @@ namespace CarsLibrary.Levels.Objects
     class BlockObject : Box
     {
         /// <summary>
-        /// Starts at 1 so the division in GetAlfa never divides by zero.
+        /// Starts at 1 so the division in GetAlpha never divides by zero.
         /// </summary>
         int time = 1;
         private const int maxTime = 2000;
@@ -29,7 +29,7 @@ namespace CarsLibrary.Levels.Objects
             time += gameTime.ElapsedGameTime.Milliseconds;
             // The block disables itself once the fade reaches the floor of 100. For example, time
             // of 5100 ms gives 510000/5100 = 100.
-            if (GetAlfa() <= 100)
+            if (GetAlpha() <= 100)
             {
                 Disable();
             }
@@ -37,16 +37,16 @@ namespace CarsLibrary.Levels.Objects
         }
 
      
-        private int GetAlfa()
+        private int GetAlpha()
         {
             // The alpha falls as 510000/time and is clamped at a minimum of 100. Below 2000 ms the
             // value exceeds 255.
-            return Math.Max((255 * 2000) / time, 100);
+            return Math.Max((255 * maxTime) / time, 100);
         }
 
         public override void Draw(SpriteBatch sb)
         {
-            if (GetAlfa() <= 100) 
+            if (GetAlpha() <= 100) 
                 return;
             Color c = Color.White;
             // The alpha is only applied after maxTime, when the computed value is 255 or less.
@@ -54,9 +54,9 @@ namespace CarsLibrary.Levels.Objects
             if (time > maxTime)
             {
 
-                float alfa = GetAlfa();
+                float alpha = GetAlpha();
                 c = Color.White;
-                c.A = (byte)alfa;
+                c.A = (byte)alpha;
                 
             }
             sb.Draw(_box.Texture, ConvertUnits.ToDisplayUnits(_body.Position), null, c, _body.Rotation, _box.Origin, _scale, SpriteEffects.None, 0);

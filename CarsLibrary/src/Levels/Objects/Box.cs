@@ -22,9 +22,9 @@ namespace CarsLibrary.Levels.Objects
         protected Sprite _box;
 
         /// <summary>
-        /// Height
+        /// Half height
         /// </summary>
-        private float hy;
+        private float halfHeight;
 
         /// <summary>
         /// Collision body
@@ -68,13 +68,13 @@ namespace CarsLibrary.Levels.Objects
         protected virtual Body CreateBody(World w, ContentManager content, Vector2 position)
         {
             _box = new Sprite(content.Load<Texture2D>(GetSpriteName()));
-            float width = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
-            // hy is half the texture height in sim units and does not include _scale. BoxStack
+            float halfWidth = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
+            // halfHeight is half the texture height in sim units and does not include _scale. BoxStack
             // uses it as its stacking step.
-            hy = ConvertUnits.ToSimUnits(_box.Texture.Height / 2);
+            halfHeight = ConvertUnits.ToSimUnits(_box.Texture.Height / 2);
             // CreateRectangle takes half-extents, so the full body is the texture size times
             // _scale.
-            PolygonShape shape = new PolygonShape(PolygonTools.CreateRectangle(width * _scale, hy * _scale), 1);
+            PolygonShape shape = new PolygonShape(PolygonTools.CreateRectangle(halfWidth * _scale, halfHeight * _scale), 1);
             Body b = new Body(w);
             b.BodyType = BodyType.Dynamic;
             b.Position = position;
@@ -116,13 +116,13 @@ namespace CarsLibrary.Levels.Objects
         }
 
         /// <summary>
-        /// Height
+        /// Half height
         /// </summary>
-        public float Height
+        public float HalfHeight
         {
             get
             {
-                return hy;
+                return halfHeight;
             }
         }
 

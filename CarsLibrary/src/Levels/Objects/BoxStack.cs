@@ -30,13 +30,13 @@ namespace CarsLibrary.Levels.Objects
             // If number is 0 or less, the list stays empty and GetTrackingBody will throw.
             for (int i = 0; i < number; i++)
             {
-                // Each box is first built at the base position and then moved, because Height is
+                // Each box is first built at the base position and then moved, because HalfHeight is
                 // known only after its texture has loaded.
                 Box b = new Box(w, scale, content, position);
-                // Each box sits hy (half-height, unscaled) higher than the one below. For 3 boxes
+                // Each box sits halfHeight (half-height, unscaled) higher than the one below. For 3 boxes
                 // of half-height 0.5, the Y values are y, y-0.5 and y-1.0, so the boxes overlap
                 // unless the physics engine separates them.
-                b.SetPosition(new Vector2(position.X,position.Y-b.Height*i));
+                b.SetPosition(new Vector2(position.X,position.Y-b.HalfHeight*i));
                 list.Add(b);
             }
         }

@@ -77,8 +77,8 @@ namespace CarsLibrary.Levels.Objects
 
             Body prevBody = start;
             //Bridge planks
-            int numberOfBridgeSegements = 10;
-            for (int i = 1; i <= numberOfBridgeSegements; i++)
+            int numberOfBridgeSegments = 10;
+            for (int i = 1; i <= numberOfBridgeSegments; i++)
             {
                 Body b = new Body(w);
                 b.BodyType = BodyType.Dynamic;
@@ -97,7 +97,7 @@ namespace CarsLibrary.Levels.Objects
             }
             // The right anchor is one step past the last plank, at position.X + 2.7 × 11 =
             // position.X + 29.7.
-            end.Position = new Vector2(position.X + (width + 1) * (numberOfBridgeSegements + 1), position.Y);
+            end.Position = new Vector2(position.X + (width + 1) * (numberOfBridgeSegments + 1), position.Y);
             // The last joint closes the chain from the right anchor, so the planks sag between two
             // fixed ends.
             RevoluteJoint r = JointFactory.CreateRevoluteJoint(w, end, prevBody, Vector2.UnitX);

@@ -19,7 +19,7 @@ namespace CarsLibrary.Levels.Objects
 
         protected BaseCar _car;
         protected bool _applied;
-        private int _messageAlfa = 220;
+        private int _messageAlpha = 220;
         private Texture2D _message;
         protected Vector2 _messagePosition;
         private Vector2 _startPosition;
@@ -70,8 +70,8 @@ namespace CarsLibrary.Levels.Objects
                     }
 
                     _car = car;
-                    // The message starts one prize height above the body, in simulation units.
-                    _messagePosition = _body.Position - new Vector2(0, Height);
+                    // The message starts half a prize height above the body, in simulation units.
+                    _messagePosition = _body.Position - new Vector2(0, HalfHeight);
                     _startPosition = _messagePosition;
                 }
                 return false;
@@ -99,15 +99,15 @@ namespace CarsLibrary.Levels.Objects
             // The message rises 0.01 units per elapsed millisecond. At 16 ms that is 0.16 units
             // per frame.
             Vector2 pos = _messagePosition - new Vector2(0, 0.01f * (int)gameTime.ElapsedGameTime.TotalMilliseconds);
-            if (_messageAlfa > 0)
+            if (_messageAlpha > 0)
             {
                 // The fade grows with the total rise from the start point, so it speeds up over
                 // time. The alpha can go negative for one frame before it is clamped to 0.
-                _messageAlfa -= 2 * (int)Math.Abs((_startPosition.Y - pos.Y));
+                _messageAlpha -= 2 * (int)Math.Abs((_startPosition.Y - pos.Y));
             }
             else
             {
-                _messageAlfa = 0;
+                _messageAlpha = 0;
             }
 
            
@@ -136,10 +136,9 @@ namespace CarsLibrary.Levels.Objects
 
         private void DrawMessage(SpriteBatch sb)
         {
-            if (_message != null && _messageAlfa>0)
+            if (_message != null && _messageAlpha>0)
             {
-                Color c = new Color(255, 255, 255, _messageAlfa);
-                sb.Draw(_message, ConvertUnits.ToDisplayUnits(_messagePosition), null, c, 0, _box.Origin, _scale, SpriteEffects.None, 0);
+                sb.Draw(_message, ConvertUnits.ToDisplayUnits(_messagePosition), null, new Color(255, 255, 255, _messageAlpha), 0, _box.Origin, _scale, SpriteEffects.None, 0);
             }
         }
     }

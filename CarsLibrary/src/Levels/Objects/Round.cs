@@ -26,9 +26,9 @@ namespace CarsLibrary.Levels.Objects
             _box = new Sprite(content.Load<Texture2D>(GetSpriteName()));
             // The division is integer pixel math before conversion, so an odd texture width loses
             // half a pixel.
-            float widht = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
+            float halfWidth = ConvertUnits.ToSimUnits(_box.Texture.Width / 2);
 
-            CircleShape s = new CircleShape(widht * _scale, 1);
+            CircleShape s = new CircleShape(halfWidth * _scale, 1);
             Body b = new Body(w);
             b.BodyType = BodyType.Dynamic;
             b.Position = position;

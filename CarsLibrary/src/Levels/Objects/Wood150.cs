@@ -28,8 +28,8 @@ namespace CarsLibrary.Levels.Objects
         }
 
         /// <summary>
-        /// This returns 15 where the 400-length planks return 8. The meaning of the distance is
-        /// defined by the caller.
+        /// This returns 15 where the 400-length planks return 8: the plank is disabled once it has
+        /// drifted that far sideways.
         /// </summary>
         public override int GetActiveDistance()
         {
