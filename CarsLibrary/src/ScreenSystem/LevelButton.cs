@@ -18,7 +18,7 @@ namespace CarsLibrary.ScreenSystem {
 		/// <summary>
 		/// Every level gets the same frame texture as its second sprite.
 		/// </summary>
-		public LevelButton(Texture2D sprite, Texture2D sprite2, bool flip, Vector2 position, GameScreen screen):base(sprite,sprite2, flip,position, screen) {}
+		public LevelButton(Texture2D sprite, Texture2D frameSprite, bool flip, Vector2 position, GameScreen screen):base(sprite,frameSprite, flip,position, screen) {}
 
 		/// <summary>
 		/// Locked levels skip the base update; LevelsScreen sets Enabled each frame from the last

@@ -23,15 +23,15 @@ namespace CarsLibrary.ScreenSystem
 		protected float _scale;
 
 		private readonly Texture2D _sprite;
-		private readonly Texture2D _sprite2;
+		private readonly Texture2D _frameSprite;
 		private readonly SpriteEffects _effects;
 		private float _baseScale = 1f;
 		private float _hoverFade;
 
-		public MenuButton(Texture2D sprite, Texture2D sprite2, bool flip, Vector2 position, GameScreen screen)
+		public MenuButton(Texture2D sprite, Texture2D frameSprite, bool flip, Vector2 position, GameScreen screen)
 		{
 			_sprite = sprite;
-			_sprite2 = sprite2;
+			_frameSprite = frameSprite;
 			_effects = flip ? SpriteEffects.FlipHorizontally : SpriteEffects.None;
 			_screen = screen;
 			_baseOrigin = new Vector2(sprite.Width / 2f, sprite.Height / 2f);
@@ -98,9 +98,9 @@ namespace CarsLibrary.ScreenSystem
 			color *= _screen.TransitionAlpha;
 			SpriteBatch sb = _screen.ScreenManager.SpriteBatch;
 			sb.Draw(_sprite, Position, null, color, 0f, _baseOrigin, _scale, _effects, 0f);
-			if (_sprite2 != null)
+			if (_frameSprite != null)
 			{
-				sb.Draw(_sprite2, Position, null, color, 0f, new Vector2(_sprite2.Width / 2f, _sprite2.Height / 2f), _scale, _effects, 0f);
+				sb.Draw(_frameSprite, Position, null, color, 0f, new Vector2(_frameSprite.Width / 2f, _frameSprite.Height / 2f), _scale, _effects, 0f);
 			}
 		}
 	}

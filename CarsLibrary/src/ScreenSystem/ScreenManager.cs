@@ -110,12 +110,12 @@ namespace CarsLibrary.ScreenSystem
 		/// </summary>
 		public void SetMenu()
 		{
-			int menu = _screens.FindLastIndex(s => s is MenuScreen);
-			if (menu < 0)
+			int menuIndex = _screens.FindLastIndex(s => s is MenuScreen);
+			if (menuIndex < 0)
 			{
 				return;
 			}
-			for (int i = _screens.Count - 1; i > menu; i--)
+			for (int i = _screens.Count - 1; i > menuIndex; i--)
 			{
 				RemoveScreen(_screens[i]);
 			}
