@@ -16,8 +16,7 @@ using Xunit;
 namespace CarsTests
 {
 	/// <summary>
-	/// Jobs 12-15 of the app (saved progress, ads, sound, pause and resume) and the ad and sound
-	/// rules.
+	/// The app's saved progress, ads, sound, pause and resume, and the ad and sound rules.
 	/// </summary>
 	public class AppTests : Harness
 	{

@@ -16,7 +16,7 @@ using Xunit;
 namespace CarsTests
 {
 	/// <summary>
-	/// Jobs 1-3 and 9-11: start, the levels screen, loading, the cars and more screens, exit.
+	/// Start, the levels screen, loading, the cars and more screens, exit.
 	/// </summary>
 	public class MenuTests : Harness
 	{

@@ -16,7 +16,7 @@ using Xunit;
 namespace CarsTests
 {
 	/// <summary>
-	/// Jobs 4-8 (race, pick-ups, falling out, finish, trial) and the rules they rest on.
+	/// The race, pick-ups, falling out, the finish and the trial, and the rules they rest on.
 	/// </summary>
 	public class RaceTests : Harness
 	{
