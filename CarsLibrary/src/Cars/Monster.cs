@@ -49,7 +49,7 @@ namespace CarsLibrary.Cars
                 {
                     power = 15;
                 }
-                _car.ApplyAngularImpulse((float)Math.Abs((double)rotation) * power);
+                _car.ApplyAngularImpulse(Math.Abs(rotation) * power);
             }
             else
             {
